@@ -82,7 +82,6 @@ namespace ConsoleApplication1
                 }
                 #region run javacc
                 startInfo.Arguments = "/K " + runpath + "&" + helper + javacc + " \"" + name.Replace(".jjt", ".jj") + "\"";
-                process.StartInfo = startInfo;
                 process.Start();
                 Console.WriteLine("compile? y/n");
                 do

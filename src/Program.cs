@@ -55,7 +55,7 @@ namespace ConsoleApplication1
                     return;
                 }
                 nPath = nPath.Trim('"');
-                string runpath = "cd \"" + nPath.Substring(0, nPath.LastIndexOf('\\')) + "\"";
+                string runpath = "cd \"" + (nPath.LastIndexOf('\\') < 0 ? "." : nPath.Substring(0, nPath.LastIndexOf('\\'))) + "\"";
                 string name = nPath.Substring(nPath.LastIndexOf('\\') + 1);
                 #endregion
 

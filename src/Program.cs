@@ -111,7 +111,7 @@ namespace ConsoleApplication1
 
                 if (r == ConsoleKey.Y)
                 {
-                    startInfo.Arguments = "/K " + runpath + "&java -cp .\\ \"" + name.Replace(".jjt", "").Replace(".jj", "") + "\"";
+                    startInfo.Arguments = "/K " + runpath + "&" + helper + ".\\ \"" + name.Replace(".jjt", "").Replace(".jj", "") + "\"";
                     process.Start();
                 }
                 #endregion
